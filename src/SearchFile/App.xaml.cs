@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace SearchFile
+{
+    public partial class App : Application
+    {
+    }
+}
