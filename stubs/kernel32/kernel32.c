@@ -67,12 +67,12 @@ static void find(const char *buf, const char *section, const char *key, const ch
     const char *e;
     *after_header = *line = *eol = *value = NULL;
     for (const char *p = buf; *p; p = *e ? e + 1 : e) {
-        const char *t = p;
+        const char *t = p, *t_end;
         e = strchr(p, '\n');
         if (!e)
             e = p + strlen(p);
-        while (t < e && (*t == ' ' || *t == '\t'))
-            t++;
+        t_end = e;
+        trim(&t, &t_end);
         if (*t == '[') {
             const char *close = memchr(t, ']', e - t);
             in_section = close && same(t + 1, close, section);
