@@ -45,10 +45,10 @@ class YH
         String dd = "";
         try
         {
-            var cn = new SQLiteConnection("Data Source=" + db_file + ";Version=3;");//先连接数据库    
+            using var cn = new SQLiteConnection("Data Source=" + db_file + ";Version=3;");//先连接数据库    
             cn.Open();//开启
-            var sql = new SQLiteCommand(db_Com, cn);//完整命令
-            SQLiteDataReader reader = sql.ExecuteReader();
+            using var sql = new SQLiteCommand(db_Com, cn);//完整命令
+            using SQLiteDataReader reader = sql.ExecuteReader();
             if (reader.HasRows == true)
             { //表示库存在数据
                 while (reader.Read())
@@ -83,10 +83,10 @@ class YH
         List<String> _ss = new List<string>();
         try
         {
-            var cn = new SQLiteConnection("Data Source=" + db_file + ";Version=3;");//先连接数据库    
+            using var cn = new SQLiteConnection("Data Source=" + db_file + ";Version=3;");//先连接数据库    
             cn.Open();//开启
-            var sql = new SQLiteCommand(db_Com, cn);//完整命令
-            SQLiteDataReader reader = sql.ExecuteReader();
+            using var sql = new SQLiteCommand(db_Com, cn);//完整命令
+            using SQLiteDataReader reader = sql.ExecuteReader();
             if (reader.HasRows == true)
             { //表示库存在数据
                 while (reader.Read())
@@ -119,10 +119,10 @@ class YH
         String dd = "";
         try
         {
-            var cn = new SQLiteConnection("Data Source=" + db_file + ";Version=3;");//先连接数据库    
+            using var cn = new SQLiteConnection("Data Source=" + db_file + ";Version=3;");//先连接数据库    
             cn.Open();//开启
-            var sql = new SQLiteCommand(db_Com, cn);//完整命令
-            SQLiteDataReader reader = sql.ExecuteReader();
+            using var sql = new SQLiteCommand(db_Com, cn);//完整命令
+            using SQLiteDataReader reader = sql.ExecuteReader();
             if (reader.HasRows == true)
             { //表示库存在数据
                 while (reader.Read())
@@ -167,7 +167,7 @@ class YH
                 {
                     for (int i = 0; i < list.Count; i++)
                     {
-                        var mCmd = new SQLiteCommand(list[i], conn);
+                        using var mCmd = new SQLiteCommand(list[i], conn);
                         mCmd.Transaction = transaction;
                         mCmd.ExecuteNonQuery();
                     }

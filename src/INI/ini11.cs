@@ -21,7 +21,7 @@ namespace INI
         static void Main1(string[] args)
         {
             WritePrivateProfileString("Demo", "abc", "123", @"c:\demo.ini");//第一
-            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(255);
             // Section, key and file must match the write; when the key is absent, the empty
             // default is copied into sb.
             GetPrivateProfileString("Demo", "abc", "", sb, 255, @"c:\demo.ini");//第二
