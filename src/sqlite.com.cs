@@ -91,8 +91,7 @@ class YH
             { //表示库存在数据
                 while (reader.Read())
                 {
-                    String dd = reader[0].ToString();
-                    _ss.Add(dd);
+                    _ss.Add(reader[0].ToString());
                 }
             }
             cn.Close();//关闭 
@@ -154,10 +153,9 @@ class YH
 
     //参数 命令集合  地址
     {
-        SQLiteConnection conn = null;
         try
         {
-            using (conn = new SQLiteConnection("Data Source=" + path + ";Version=3;"))
+            using (var conn = new SQLiteConnection("Data Source=" + path + ";Version=3;"))
             {
                 conn.Open();
                 // One transaction for all statements gives a single commit instead of one per
