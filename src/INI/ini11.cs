@@ -24,7 +24,7 @@ namespace INI
             System.Text.StringBuilder sb = new System.Text.StringBuilder(255);
             // Section, key and file must match the write; when the key is absent, the empty
             // default is copied into sb.
-            GetPrivateProfileString("Demo", "abc", "", sb, 255, @"c:\demo.ini");//第二
+            GetPrivateProfileString("Demo", "abc", "", sb, sb.Capacity, @"c:\demo.ini");//第二
             Console.WriteLine(sb);
             Console.ReadLine();
         }

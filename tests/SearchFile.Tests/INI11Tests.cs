@@ -11,7 +11,7 @@ public class INI11Tests
     string Read(string section, string key, string fallback)
     {
         var sb = new StringBuilder(255);
-        INI11.GetPrivateProfileString(section, key, fallback, sb, 255, file);
+        INI11.GetPrivateProfileString(section, key, fallback, sb, sb.Capacity, file);
         return sb.ToString();
     }
 
@@ -34,7 +34,7 @@ public class INI11Tests
     {
         INI11.WritePrivateProfileString("Demo", "abc", "123", file);
         var sb = new StringBuilder(255);
-        Assert.Equal(7, INI11.GetPrivateProfileString("Demo", "missing", "default", sb, 255, file));
+        Assert.Equal(7, INI11.GetPrivateProfileString("Demo", "missing", "default", sb, sb.Capacity, file));
         Assert.Equal("default", sb.ToString());
     }
 }
