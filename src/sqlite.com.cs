@@ -194,7 +194,7 @@ class YH
             string sql = @"insert into table_1 (id_1,sb_1,mima_1,uploader_1,none_1,none_2,none_3,none_4,none_5) values ('" + count.ToString() + "','2','3','4','5','6','7','8','9')";
             _ss.Add(sql);
         }
-        string path2 = @"C:\Users\Administrator\Desktop\php.db";
-        SqliteTranCommand(_ss, path2);
+        string path = @"C:\Users\Administrator\Desktop\php.db";
+        SqliteTranCommand(_ss, path);
     }
 }
